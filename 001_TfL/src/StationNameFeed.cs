@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reactive.Linq;
+using System.Reactive.Subjects;
+using System.Threading;
+
+namespace TfL
+{
+    /// <summary>
+    /// Projects every train entry from all lines into StationName and publishes each station name
+    /// once.
+    /// </summary>
+    public class StationNameFeed : IStationNameFeed
+    {
+        private readonly Subject<StationName> _subject = new Subject<StationName>();
+        private readonly List<IDisposable> _subscribers = new List<IDisposable>();
+        private readonly List<TrainTimesFeed> _lineStationTrainTimes = new List<TrainTimesFeed>();
+        private List<string> _names = new List<string>();
+
+        public StationNameFeed(string url, string ns)
+        {
+            foreach (var lineCode in LineCodes.Names)
+            {
+                _lineStationTrainTimes.Add(
+                    new TrainTimesFeed(url, ns, lineCode));
+            }
+        }
+
+        public void OnCompleted()
+        {
+            _subject.OnCompleted();
+        }
+
+        public void OnError(Exception error)
+        {
+            _subject.OnError(error);
+        }
+
+        public void OnNext(StationName value)
+        {
+            // Deduplicates by Name alone. A station with the same name on another line, or with a
+            // different code, is dropped, and the first arrival wins.
+            if (_names.Contains(value.Name))
+                return;
+
+            _names.Add(value.Name);
+
+            _subject.OnNext(value);
+        }
+
+        public IDisposable Subscribe(IObserver<StationName> observer)
+        {
+            return _subject.Subscribe(observer);
+        }
+
+        public ISubject<StationName> Poll()
+        {
+            // Clearing allows every name to be published again by this poll.
+            _names.Clear();
+
+            foreach (var stationTrainTimesFeed in _lineStationTrainTimes)
+            {
+                var trains = stationTrainTimesFeed.Poll()
+                    .Select(t => new StationName
+                    {
+                        Code = t.Code,
+                        Name = t.Name,
+                        Line = t.Line
+                    });
+
+                // Earlier subscriptions are not disposed here. They stay in the list until
+                // Dispose.
+                _subscribers.Add(trains.Subscribe(OnNext));
+            }
+
+            return this;
+        }
+
+        public ISubject<StationName> Poll(CancellationToken token, int period)
+        {
+            // Cleared only once, at the start. Names published in one round of the periodic poll
+            // are suppressed in every later round.
+            _names.Clear();
+
+            foreach (var observable in _lineStationTrainTimes)
+            {
+                var observable1 = observable.Poll(token, period)
+                    .Select(t => new StationName
+                    {
+                        Code = t.Code,
+                        Name = t.Name,
+                        Line = t.Line
+                    });
+
+                _subscribers.Add(observable1.Subscribe(OnNext));
+            }
+
+            return this;
+        }
+
+        public void Dispose()
+        {
+            foreach (var subscriber in _subscribers)
+            {
+                subscriber.Dispose();
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+using Tfl.Controls.WPF.ViewModel;
+
+namespace Tfl.Controls.WPF
+{
+    public partial class StationArrivalsControl : UserControl
+    {
+        public StationArrivalsControl()
+        {
+            InitializeComponent();
+            // Unlike the other panels, the client is built with its parameterless constructor.
+            var tfl = new TfL.TrackerNet();
+            // Station names stream from StationNames. Start asks this feed for the chosen station.
+            this.DataContext = new StationArrivalsViewModel(tfl.StationArrivals(""), tfl.StationNames);
+        }
+    }
+}
