@@ -46,6 +46,20 @@ namespace TfL
     }
 
     /// <summary>
+    /// Define a feed for polling the train times of one line
+    /// </summary>
+    public interface ITrainTimesFeed : ITrackerNetFeed<TrainTimesForStation>
+    {
+    }
+
+    /// <summary>
+    /// Define a feed for polling the station names of all lines
+    /// </summary>
+    public interface IStationNameFeed : ITrackerNetFeedPoller<StationName>, ISubject<StationName>
+    {
+    }
+
+    /// <summary>
     /// Generic interface for polling ITrackerNet based resources
     /// </summary>
     /// <typeparam name="T">The type of object to poll data for</typeparam>
