@@ -61,7 +61,7 @@ namespace TfL
 
             foreach (var stationTrainTimesFeed in _lineStationTrainTimes)
             {
-                var trains = stationTrainTimesFeed.Poll()
+                var trains = stationTrainTimesFeed
                     .Select(t => new StationName
                     {
                         Code = t.Code,
@@ -72,6 +72,7 @@ namespace TfL
                 // Earlier subscriptions are not disposed here. They stay in the list until
                 // Dispose.
                 _subscribers.Add(trains.Subscribe(OnNext));
+                stationTrainTimesFeed.Poll();
             }
 
             return this;

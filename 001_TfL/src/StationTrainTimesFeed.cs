@@ -76,14 +76,14 @@ namespace TfL
 
             foreach (var stationTrainTimesFeed in _lineStationTrainTimes)
             {
-                var stationTrains = stationTrainTimesFeed.Poll();
-
                 // Substring match, so a shorter name also matches longer names that contain it.
                 // The periodic Poll uses exact equality instead.
-                var trains = stationTrains
+                var trains = stationTrainTimesFeed
                     .Where(t => t.Name.Contains(Name));
 
+                // Subscribed before polling, so a quick response is not lost.
                 _subscribers.Add(trains.Subscribe(OnNext));
+                stationTrainTimesFeed.Poll();
             }
 
             return this;
