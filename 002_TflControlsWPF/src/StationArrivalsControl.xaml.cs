@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using GalaSoft.MvvmLight.Threading;
 using Tfl.Controls.WPF.ViewModel;
 
 namespace Tfl.Controls.WPF
@@ -8,6 +9,8 @@ namespace Tfl.Controls.WPF
         public StationArrivalsControl()
         {
             InitializeComponent();
+            // The view model marshals through DispatcherHelper, which needs the UI thread first.
+            DispatcherHelper.Initialize();
             // Unlike the other panels, the client is built with its parameterless constructor.
             var tfl = new TfL.TrackerNet();
             // Station names stream from StationNames. Start asks this feed for the chosen station.
