@@ -40,13 +40,17 @@ namespace TfL
         public void OnNext(StationName value)
         {
             // Deduplicates by Name alone. A station with the same name on another line, or with a
-            // different code, is dropped, and the first arrival wins.
-            if (_names.Contains(value.Name))
-                return;
+            // different code, is dropped, and the first arrival wins. Each line's responses come
+            // on their own thread, so names are taken one at a time.
+            lock (_names)
+            {
+                if (_names.Contains(value.Name))
+                    return;
 
-            _names.Add(value.Name);
+                _names.Add(value.Name);
 
-            _subject.OnNext(value);
+                _subject.OnNext(value);
+            }
         }
 
         public IDisposable Subscribe(IObserver<StationName> observer)

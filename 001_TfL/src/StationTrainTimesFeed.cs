@@ -59,7 +59,9 @@ namespace TfL
         {
             Debug.WriteLine(value);
 
-            _subject.OnNext(value);
+            // Each line's responses come on their own thread; observers get one value at a time.
+            lock (_subject)
+                _subject.OnNext(value);
         }
 
         public IDisposable Subscribe(IObserver<TrainTimesForStation> observer)
