@@ -30,9 +30,10 @@ namespace TfL.Tests
             probe.Start();
             var port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            _server = new TrackerNetServer.TrackerNetServer(string.Format("http://127.0.0.1:{0}/TrackerNet/", port), Data);
+            var url = string.Format("http://127.0.0.1:{0}/TrackerNet/", port);
+            _server = new TrackerNetServer.TrackerNetServer(url, Data);
             _server.Start();
-            TrackerNet = new TrackerNet(string.Format("http://127.0.0.1:{0}/TrackerNet/", port), "http://webservices.lul.co.uk/");
+            TrackerNet = new TrackerNet(url, "http://webservices.lul.co.uk/");
         }
 
         public string Data { get; private set; }
