@@ -20,7 +20,7 @@ namespace TfL
         /// </summary>
         public static StationLocation[] Load(string file)
         {
-            using (var stream = File.Open(file, FileMode.Open))
+            using (var stream = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 return Load(stream);
             }

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace TfL.Tests
@@ -15,6 +17,18 @@ namespace TfL.Tests
             Assert.Equal(51.5152, location.Latitude);
             Assert.Equal(-0.1415, location.Longitude);
             Assert.Null(tfl.StationCoordinates("Atlantis"));
+        }
+
+        [Fact]
+        public void LoadsAStationFileThatAnotherReaderHasOpen()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "<gpx><wpt lat=\"51.5133\" lon=\"-0.0886\" desc=\"BANK\" /></gpx>");
+            using (File.OpenRead(file))
+            {
+                Assert.Equal("BANK", StationLocation.Load(file).Single().Name);
+            }
+            File.Delete(file);
         }
     }
 }
