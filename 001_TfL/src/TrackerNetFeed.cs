@@ -90,8 +90,9 @@ namespace TfL
             var asyncObservable = asyncFunc();
 
             // This passes the delegate as it is right now. Handlers added after this call do not
-            // receive this response.
-            asyncObservable.Subscribe(_decodeResponse);
+            // receive this response. A failed request is dropped rather than thrown on the
+            // response thread; a periodic poll tries again in its next round.
+            asyncObservable.Subscribe(_decodeResponse, error => { });
 
             return this;
         }
