@@ -60,8 +60,11 @@ namespace TfL
 
         public ISubject<StationName> Poll()
         {
-            // Clearing allows every name to be published again by this poll.
+            // Clearing allows every name to be published again by this poll. The previous poll's
+            // subscriptions are disposed, so they do not accumulate.
             _names.Clear();
+            _subscribers.ForEach(d => d.Dispose());
+            _subscribers.Clear();
 
             foreach (var stationTrainTimesFeed in _lineStationTrainTimes)
             {
@@ -73,8 +76,6 @@ namespace TfL
                         Line = t.Line
                     });
 
-                // Earlier subscriptions are not disposed here. They stay in the list until
-                // Dispose.
                 _subscribers.Add(trains.Subscribe(OnNext));
                 stationTrainTimesFeed.Poll();
             }
@@ -87,6 +88,8 @@ namespace TfL
             // Cleared only once, at the start. Names published in one round of the periodic poll
             // are suppressed in every later round.
             _names.Clear();
+            _subscribers.ForEach(d => d.Dispose());
+            _subscribers.Clear();
 
             foreach (var observable in _lineStationTrainTimes)
             {

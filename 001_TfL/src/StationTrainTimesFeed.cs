@@ -78,10 +78,10 @@ namespace TfL
 
             foreach (var stationTrainTimesFeed in _lineStationTrainTimes)
             {
-                // Substring match, so a shorter name also matches longer names that contain it.
-                // The periodic Poll uses exact equality instead.
+                // Exact match, as in the periodic Poll, so no other station whose name contains
+                // this one is included.
                 var trains = stationTrainTimesFeed
-                    .Where(t => t.Name.Contains(Name));
+                    .Where(t => t.Name == Name);
 
                 // Subscribed before polling, so a quick response is not lost.
                 _subscribers.Add(trains.Subscribe(OnNext));
@@ -93,8 +93,10 @@ namespace TfL
 
         public ISubject<TrainTimesForStation> Poll(CancellationToken token, int period)
         {
-            // This does not clear earlier subscriptions. Each call adds one per line, and they are
-            // released only by Dispose.
+            // Dispose the previous poll's subscriptions, as the single Poll does.
+            _subscribers.ForEach(d => d.Dispose());
+            _subscribers.Clear();
+
             foreach (var observable in _lineStationTrainTimes
                 .Select(observable => observable.Poll(token, period)
                     .Where(t => t.Name == Name)))
