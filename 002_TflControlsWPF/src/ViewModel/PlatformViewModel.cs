@@ -55,7 +55,10 @@ namespace Tfl.Controls.WPF.ViewModel
             get { return _arrivals; }
             set
             {
+                // The handler moves to the new collection, so its changes raise PropertyChanged too.
+                _arrivals.CollectionChanged -= ArrivalsCollectionChanged;
                 _arrivals = value;
+                _arrivals.CollectionChanged += ArrivalsCollectionChanged;
                 RaisePropertyChanged(() => Arrivals);
             }
         }

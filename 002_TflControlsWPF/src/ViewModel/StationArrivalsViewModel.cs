@@ -147,8 +147,14 @@ namespace Tfl.Controls.WPF.ViewModel
 
         private void OnNextStationName(StationName name)
         {
-            Names.Add(name.Name);
-            Names.Sort();
+            // Names come on the feed's threads. A new sorted list replaces Names on the UI thread,
+            // so the picker is told of each name.
+            DispatcherHelper.CheckBeginInvokeOnUI(() =>
+            {
+                var names = new List<string>(Names) { name.Name };
+                names.Sort();
+                Names = names;
+            });
         }
 
         /// <summary>
