@@ -21,7 +21,7 @@ namespace TfL
         /// Starts as a no-op rather than null, so Poll can subscribe it even when no handler is
         /// attached.
         /// </summary>
-        private Action<WebResponse> _decodeResponse = response => { };
+        public event Action<WebResponse> DecodeResponse = response => { };
 
         public TrackerNetFeed(string url, string ns)
         {
@@ -31,34 +31,6 @@ namespace TfL
 
         public string Ns { get; private set; }
         public string Url { get; set; }
-
-        public event Action<WebResponse> DecodeResponse
-        {
-            add
-            {
-                Action<WebResponse> initial, computed;
-
-                // Lock-free add: if another thread swapped the delegate between the read and the
-                // exchange, retry so neither handler is lost.
-                do
-                {
-                    initial = this._decodeResponse;
-                    computed = (Action<WebResponse>)Delegate.Combine(initial, value);
-                }
-                while (initial != Interlocked.CompareExchange(ref this._decodeResponse, computed, initial));
-            }
-            remove
-            {
-                Action<WebResponse> initial, computed;
-
-                do
-                {
-                    initial = this._decodeResponse;
-                    computed = (Action<WebResponse>)Delegate.Remove(initial, value);
-                }
-                while (initial != Interlocked.CompareExchange(ref this._decodeResponse, computed, initial));
-            }
-        }
 
         public void OnCompleted()
         {
@@ -92,7 +64,7 @@ namespace TfL
             // This passes the delegate as it is right now. Handlers added after this call do not
             // receive this response. A failed request is dropped rather than thrown on the
             // response thread; a periodic poll tries again in its next round.
-            asyncObservable.Subscribe(_decodeResponse, error => { });
+            asyncObservable.Subscribe(DecodeResponse, error => { });
 
             return this;
         }
