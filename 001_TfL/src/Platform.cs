@@ -49,7 +49,7 @@ namespace TfL
         }
 
         public override string ToString() {
-            return string.Format("{0}: {1} trains \n\r\t\t {2}", Name, Trains.Count, Trains.Aggregate("", (seed, platform) => seed + "\n\r\t\t" + platform));
+            return string.Format("{0}: {1} trains \n\r\t\t {2}", Name, Trains.Count, Trains.Aggregate("", (seed, train) => seed + "\n\r\t\t" + train));
         }
     }
 }

@@ -20,10 +20,10 @@ namespace TfL
 
         public StationNameFeed(string url, string ns)
         {
-            foreach (var lineCode in LineCodes.Names)
+            foreach (var line in LineCodes.Names)
             {
                 _lineStationTrainTimes.Add(
-                    new TrainTimesFeed(url, ns, lineCode));
+                    new TrainTimesFeed(url, ns, line));
             }
         }
 
@@ -66,9 +66,9 @@ namespace TfL
             _subscribers.ForEach(d => d.Dispose());
             _subscribers.Clear();
 
-            foreach (var stationTrainTimesFeed in _lineStationTrainTimes)
+            foreach (var lineFeed in _lineStationTrainTimes)
             {
-                var trains = stationTrainTimesFeed
+                var names = lineFeed
                     .Select(t => new StationName
                     {
                         Code = t.Code,
@@ -76,8 +76,8 @@ namespace TfL
                         Line = t.Line
                     });
 
-                _subscribers.Add(trains.Subscribe(OnNext));
-                stationTrainTimesFeed.Poll();
+                _subscribers.Add(names.Subscribe(OnNext));
+                lineFeed.Poll();
             }
 
             return this;
@@ -91,9 +91,9 @@ namespace TfL
             _subscribers.ForEach(d => d.Dispose());
             _subscribers.Clear();
 
-            foreach (var observable in _lineStationTrainTimes)
+            foreach (var lineFeed in _lineStationTrainTimes)
             {
-                var observable1 = observable.Poll(token, period)
+                var names = lineFeed.Poll(token, period)
                     .Select(t => new StationName
                     {
                         Code = t.Code,
@@ -101,7 +101,7 @@ namespace TfL
                         Line = t.Line
                     });
 
-                _subscribers.Add(observable1.Subscribe(OnNext));
+                _subscribers.Add(names.Subscribe(OnNext));
             }
 
             return this;

@@ -24,10 +24,10 @@ namespace TfL
         {
             _station = station;
 
-            foreach (var lineCode in LineCodes.Names)
+            foreach (var line in LineCodes.Names)
             {
                 _lineStationTrainTimes.Add(
-                    new TrainTimesFeed(url, ns, lineCode));
+                    new TrainTimesFeed(url, ns, line));
             }
         }
 
@@ -76,16 +76,16 @@ namespace TfL
             _subscribers.ForEach(d => d.Dispose());
             _subscribers.Clear();
 
-            foreach (var stationTrainTimesFeed in _lineStationTrainTimes)
+            foreach (var lineFeed in _lineStationTrainTimes)
             {
                 // Exact match, as in the periodic Poll, so no other station whose name contains
                 // this one is included.
-                var trains = stationTrainTimesFeed
+                var trains = lineFeed
                     .Where(t => t.Name == Name);
 
                 // Subscribed before polling, so a quick response is not lost.
                 _subscribers.Add(trains.Subscribe(OnNext));
-                stationTrainTimesFeed.Poll();
+                lineFeed.Poll();
             }
 
             return this;
@@ -98,7 +98,7 @@ namespace TfL
             _subscribers.Clear();
 
             foreach (var observable in _lineStationTrainTimes
-                .Select(observable => observable.Poll(token, period)
+                .Select(lineFeed => lineFeed.Poll(token, period)
                     .Where(t => t.Name == Name)))
             {
                 _subscribers.Add(observable.Subscribe(OnNext));
