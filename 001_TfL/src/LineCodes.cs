@@ -20,7 +20,7 @@ namespace TfL
             // finds "Circle Line". If several keys match, the first one enumerated wins.
             var key = _colors.Keys.Where(n => n.Contains(name.Split(' ')[0])).FirstOrDefault();
             // Any name that matches no key gets DarkGray rather than an exception.
-            return (key ?? null) == null ? System.Windows.Media.Colors.DarkGray : _colors[key];
+            return key == null ? System.Windows.Media.Colors.DarkGray : _colors[key];
         }
 
         /// <summary>

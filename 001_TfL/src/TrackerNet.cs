@@ -69,11 +69,10 @@ namespace TfL
         /// </summary>
         public StationLocation StationCoordinates(string station)
         {
-            var x = Assembly.GetExecutingAssembly();
+            var assembly = Assembly.GetExecutingAssembly();
 
-            var locations = StationLocation.Load(x.GetManifestResourceStream("TfL.LondonUnderground.xml"));
+            var locations = StationLocation.Load(assembly.GetManifestResourceStream("TfL.LondonUnderground.xml"));
             return locations
-                .Cast<StationLocation>()
                 .Where(loc => loc.Name.Contains(station.ToUpper()))
                 .FirstOrDefault();
         }

@@ -30,12 +30,12 @@ namespace TfL
             // Each response gets a new parser. Every station result it yields goes to subscribers
             // in parse order.
             TrainTimes trainTimes = new TrainTimes(_line);
-           
+
             foreach (var result in trainTimes.Parse(response.GetResponseStream()))
             {
-                    OnNext(result);
-                }
-             }
+                OnNext(result);
+            }
+        }
 
         public override string ToString()
         {
