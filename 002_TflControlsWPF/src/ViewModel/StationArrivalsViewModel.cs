@@ -48,7 +48,7 @@ namespace Tfl.Controls.WPF.ViewModel
         {
             _feed = feed;
             // Each polled name is added and the whole list is sorted again.
-            namesFeed.Poll().Select(n => n).Subscribe(OnNextStationName);
+            namesFeed.Poll().Subscribe(OnNextStationName);
         }
 
         private void TimesCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -104,13 +104,9 @@ namespace Tfl.Controls.WPF.ViewModel
             Stop();
 
             _tokenSource = new CancellationTokenSource();
-            IObservable<TrainTimesForStation> result = 
-                _feed.Station(Station)
-                     .Poll()
-                     .Select(a => a)
-                ;
-
-            _subscriber = result.Subscribe(OnNextArrival);
+            _subscriber = _feed.Station(Station)
+                               .Poll()
+                               .Subscribe(OnNextArrival);
         }
 
         private void OnNextArrival(TrainTimesForStation arrivals)

@@ -12,7 +12,7 @@ namespace Tfl.Controls.WPF.ViewModel
         /// <summary>
         /// Zero until a time is assigned.
         /// </summary>
-        private TimeSpan _timeToArrival = new TimeSpan(0, 0, 0, 0);
+        private TimeSpan _timeToArrival = TimeSpan.Zero;
 
         public string Destination { get { return _destination; }
             set 
